@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+[System.Serializable]
+public partial class GameManager3 : MonoBehaviour
+{
+		private ScoreManager scoreMan;
+		private LivesManager livesMan;
+		private KillPlayer killPlayer;
+	
+		public GameObject Player;
+
+		
+        public virtual void Start ()
+    {
+			this.scoreMan = this.GetComponent<ScoreManager> ();
+			this.livesMan = this.GetComponent<LivesManager> ();
+			this.killPlayer = this.Player.GetComponent<KillPlayer> ();
+			
+	}
+	
+	
+	public virtual void Update ()
+	{
+			if (KillPlayer.currentHealth == 0) {
+				this.StartCoroutine (this.ReduceLives ());
+			}
+
+
+
+		}
+	
+      /// <summary>
+      /// Removes one life from the static counter after a two-second delay, so the change outlives
+      /// this scene.
+      /// </summary>
+      public virtual IEnumerator ReduceLives ()
+    {
+			yield return new WaitForSeconds (2);
+			LivesManager.Lives--;
+		
+		}
+
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public partial class LoadingBtn : MonoBehaviour
+{
+	public static Button loading;
+	
+	/// <summary>
+	/// Hides the shared loading button when this object awakes.
+	/// </summary>
+	public virtual void Awake(){
+		
+		loading.gameObject.SetActive(false);
+		
+	}
+
+}
