@@ -41,8 +41,7 @@ public static class Example
             menu.AddComponent<SavedGameLoader>();
             menu.AddComponent<QuitOnExit>();
             menu.AddComponent<AdBuddiz>();
-            menu.AddComponent<LoadingBtn>();
-            UI<Button>("Loading");
+            menu.AddComponent<LoadingBtn>().loading = UI<Button>("Loading");
             var music = new GameObject("Music");
             music.AddComponent<AudioSource>().clip = new AudioClip("music", 120);
             music.AddComponent<PlayMusic>();

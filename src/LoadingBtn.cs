@@ -4,10 +4,10 @@ using UnityEngine.UI;
 [System.Serializable]
 public partial class LoadingBtn : MonoBehaviour
 {
-	public static Button loading;
+	public Button loading;
 	
 	/// <summary>
-	/// Hides the shared loading button when this object awakes.
+	/// Hides the loading button when this object awakes.
 	/// </summary>
 	public virtual void Awake(){
 		

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,6 +10,15 @@ public class GameTests
         for (var i = 0; i < n; i++)
             Engine.Frame();
     }
+
+    static void Load(int level)
+    {
+        Engine.BuildLevel = Example.Build;
+        Engine.Load(level);
+        Frames(1);
+    }
+
+    static GameObject Named(string name) => Engine.objects.First(o => o.name == name);
 
     [Fact]
     public void ThreePlayerBulletsKillAnEnemyForTenPoints()
@@ -30,5 +40,12 @@ public class GameTests
         }
         Frames(1);
         Assert.Equal("Score: 10", score.scoretext.text);
+    }
+
+    [Fact]
+    public void LoadingButtonIsHiddenWhenTheMenuStarts()
+    {
+        Load(0);
+        Assert.False(Named("Loading").activeSelf);
     }
 }
