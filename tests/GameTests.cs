@@ -48,4 +48,11 @@ public class GameTests
         Load(0);
         Assert.False(Named("Loading").activeSelf);
     }
+
+    [Fact]
+    public void MusicPlaysWhenTheMenuStarts()
+    {
+        Load(0);
+        Assert.True(Named("Music").GetComponent<AudioSource>().isPlaying);
+    }
 }
