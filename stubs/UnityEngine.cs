@@ -42,12 +42,12 @@ public static class Engine
             behaviour.Call("Update");
         var running = Running();
         foreach (var r in routines.ToList())
-            if (r.wake <= Time.time + 1e-4f && running.Contains(r.owner))
+            if (r.wake <= Time.time + Time.deltaTime / 2 && running.Contains(r.owner))
             {
                 routines.Remove(r);
                 Resume(r.owner, r.routine);
             }
-        foreach (var d in doomed.Where(d => d.at <= Time.time + 1e-4f).ToList())
+        foreach (var d in doomed.Where(d => d.at <= Time.time + Time.deltaTime / 2).ToList())
             objects.Remove(d.obj);
         doomed.RemoveAll(d => !objects.Contains(d.obj));
         routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
