@@ -188,7 +188,10 @@ public static class Example
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length > 0 && !Run(words))
+            bool known;
+            try { known = words.Length == 0 || Run(words); }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException || e is FormatException) { known = false; }
+            if (!known)
                 Console.WriteLine("? " + line.Trim() + ": unknown, or nothing here to take it");
             else if (words.Length > 0)
                 Console.WriteLine(Status());
