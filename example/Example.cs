@@ -129,8 +129,12 @@ public static class Example
         }
     }
 
-    static GameObject Find(string name) => name == "player" ? player : name == "enemy" ? enemy
+    public static GameObject Find(string name) => name == "player" ? player : name == "enemy" ? enemy
         : Engine.objects.LastOrDefault(o => o.tag == name);
+
+    /// <summary>The collider of the newest object with that tag, or of a new one.</summary>
+    public static Collider Tagged(string tag) =>
+        Find(tag)?.GetComponent<Collider>() ?? new GameObject(tag, true) { tag = tag }.AddComponent<Collider>();
 
     static bool Click<T>(Action<T> click) where T : Component
     {
@@ -146,8 +150,7 @@ public static class Example
         "release" => Do(() => Input.Release(w[1])),
         "axis" => Do(() => Input.SetAxis(string.Join(" ", w[1..^1]), float.Parse(w[^1], CultureInfo.InvariantCulture))),
         "frames" => Do(() => { for (var i = int.Parse(w[1]); i > 0 && !Engine.quit; i--) Engine.Frame(); }),
-        "hit" when Find(w[1]) is GameObject obj => Do(() => Engine.Contact(obj,
-            Find(w[2])?.GetComponent<Collider>() ?? new GameObject(w[2], true) { tag = w[2] }.AddComponent<Collider>())),
+        "hit" when Find(w[1]) is GameObject obj => Do(() => Engine.Contact(obj, Tagged(w[2]))),
         "click" => w[1] switch
         {
             "new" => Click<NewGameStarter>(s => s.NewGame()),

@@ -30,9 +30,7 @@ public class GameTests
 
     static GameObject Named(string name) => Engine.objects.First(o => o.name == name);
 
-    static GameObject Newest(string tag) => Engine.objects.LastOrDefault(o => o.tag == tag);
-
-    static void Hit(GameObject obj, string tag) => Engine.Contact(obj, new GameObject(tag, true) { tag = tag }.AddComponent<Collider>());
+    static void Hit(GameObject obj, string tag) => Engine.Contact(obj, Example.Tagged(tag));
 
     static string Shown(string name) => Named(name).activeSelf ? Named(name).GetComponent<Text>().text : null;
 
@@ -94,8 +92,8 @@ public class GameTests
         void Launched(int count)
         {
             Assert.Equal(count, Engine.objects.Count(o => o.tag == "PlayerBullet"));
-            Assert.Equal(shot.barrelEnd.position, Newest("PlayerBullet").transform.position);
-            Assert.Equal(shot.barrelEnd.forward * 500, Newest("PlayerBullet").GetComponent<Rigidbody>().force);
+            Assert.Equal(shot.barrelEnd.position, Example.Find("PlayerBullet").transform.position);
+            Assert.Equal(shot.barrelEnd.forward * 500, Example.Find("PlayerBullet").GetComponent<Rigidbody>().force);
             Assert.True(shot.flash.enabled);
             Assert.False(sound.isPlaying);
         }
@@ -119,8 +117,8 @@ public class GameTests
         Load(1);
         Example.player.GetComponent<Shot>().Mystart();
         Example.enemy.GetComponent<EnemyFire>().Fire();
-        var rocket = Newest("PlayerBullet");
-        var bullet = Newest("bullet");
+        var rocket = Example.Find("PlayerBullet");
+        var bullet = Example.Find("bullet");
         Hit(rocket, "Player");
         Hit(bullet, "Enemy");
         Frames(1);
@@ -134,9 +132,9 @@ public class GameTests
         Assert.DoesNotContain(bullet, Engine.objects);
         Example.player.GetComponent<Shot>().Mystart();
         Frames(180);
-        Assert.NotNull(Newest("PlayerBullet"));
+        Assert.NotNull(Example.Find("PlayerBullet"));
         Frames(1);
-        Assert.Null(Newest("PlayerBullet"));
+        Assert.Null(Example.Find("PlayerBullet"));
     }
 
     [Fact]
@@ -146,9 +144,9 @@ public class GameTests
         var fire = Example.enemy.GetComponent<EnemyFire>();
         fire.FireRate = 1;
         Frames(120);
-        Assert.Null(Newest("bullet"));
+        Assert.Null(Example.Find("bullet"));
         Frames(1);
-        Assert.Equal(fire.barrelEnd.forward * 5000, Newest("bullet").GetComponent<Rigidbody>().force);
+        Assert.Equal(fire.barrelEnd.forward * 5000, Example.Find("bullet").GetComponent<Rigidbody>().force);
         Frames(60);
         Assert.Equal(2, Engine.objects.Count(o => o.tag == "bullet"));
         fire.enabled = false;
