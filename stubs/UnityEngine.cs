@@ -42,12 +42,12 @@ public static class Engine
             behaviour.Call("Update");
         var running = Running();
         foreach (var r in routines.ToList())
-            if (r.wake <= Time.time + Time.deltaTime / 2 && running.Contains(r.owner))
+            if (Due(r.wake) && running.Contains(r.owner))
             {
                 routines.Remove(r);
                 Resume(r.owner, r.routine);
             }
-        foreach (var d in doomed.Where(d => d.at <= Time.time + Time.deltaTime / 2).ToList())
+        foreach (var d in doomed.Where(d => Due(d.at)).ToList())
             objects.Remove(d.obj);
         doomed.RemoveAll(d => !objects.Contains(d.obj));
         routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
@@ -63,6 +63,9 @@ public static class Engine
         if (objects.Contains(obj) && obj.activeSelf && (own == null || own.enabled))
             obj.SendMessage("OnTriggerEnter", other);
     }
+
+    /// <summary>Due in this frame, within half a frame, so float time doesn't slip a frame.</summary>
+    static bool Due(float at) => at <= Time.time + Time.deltaTime / 2;
 
     static List<MonoBehaviour> Running() =>
         objects.Where(o => o.started && o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
