@@ -26,7 +26,7 @@ public partial class EnemyFire : MonoBehaviour
 	}
 
 	
-				public virtual void Main ()
+				public virtual void Start ()
     {
 		// First shot after 2 s, then one every FireRate seconds (5 by default).
 		this.InvokeRepeating ("Fire", 2, FireRate);

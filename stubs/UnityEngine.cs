@@ -37,7 +37,7 @@ public static class Engine
         var fresh = objects.Where(o => !o.started && o.activeSelf).ToList();
         fresh.ForEach(o => o.started = true);
         fresh.ForEach(o => o.SendMessage("Awake"));
-        fresh.ForEach(o => { o.SendMessage("Main"); o.SendMessage("Start"); });
+        fresh.ForEach(o => o.SendMessage("Start"));
         foreach (var behaviour in Running())
             behaviour.Call("Update");
         var running = Running();
