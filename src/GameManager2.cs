@@ -24,9 +24,9 @@ public partial class GameManager2 : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-			// Polled every frame: once the static Lives count reaches zero, game over shows and
-			// the previous build index loads.
-			if (LivesManager.Lives == 0) {
+			// Polled every frame: once health and the static Lives count are out, game over shows
+			// and the previous build index loads.
+			if (LivesManager.Lives == 0 && KillPlayer.currentHealth <= 0) {
 				this.LoadPrevLevel ();
 
 			}

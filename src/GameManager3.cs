@@ -8,6 +8,7 @@ public partial class GameManager3 : MonoBehaviour
 		private ScoreManager scoreMan;
 		private LivesManager livesMan;
 		private KillPlayer killPlayer;
+		private bool livesReduced;
 	
 		public GameObject Player;
 
@@ -23,7 +24,9 @@ public partial class GameManager3 : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-			if (KillPlayer.currentHealth == 0) {
+			// Once a scene: health only comes back through a reload, so one death costs one life.
+			if (KillPlayer.currentHealth == 0 && !this.livesReduced) {
+				this.livesReduced = true;
 				this.StartCoroutine (this.ReduceLives ());
 			}
 

@@ -276,24 +276,32 @@ public class GameTests
     }
 
     [Fact]
-    public void GameManager2EndsTheGameWithoutLives()
+    public void GameManager2EndsTheGameWhenTheLastLifeIsLostAndLetsTheLevelBePlayedAgain()
     {
         Load(2);
         var dead = Named("Dead");
-        LivesManager.Lives = 0;
+        LivesManager.Lives = 1;
+        KillPlayer.currentHealth = 0;
+        Frames(121);
+        Assert.Equal(2, Application.loadedLevel);
         Frames(1);
         Assert.Equal("Game Over", dead.GetComponent<Text>().text);
         Assert.Equal(1, Application.loadedLevel);
+        Load(2);
+        Frames(1);
+        Assert.Equal(2, Application.loadedLevel);
     }
 
     [Fact]
-    public void GameManager3TakesALifeTwoSecondsAfterHealthRunsOut()
+    public void GameManager3TakesOneLifeTwoSecondsAfterHealthRunsOut()
     {
         Load(2);
         KillPlayer.currentHealth = 0;
         Frames(120);
         Assert.Equal(2, LivesManager.Lives);
         Frames(1);
+        Assert.Equal(1, LivesManager.Lives);
+        Frames(180);
         Assert.Equal(1, LivesManager.Lives);
     }
 
