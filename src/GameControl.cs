@@ -27,13 +27,12 @@ public partial class GameControl : MonoBehaviour
 			this.scoreMan = this.GetComponent<ScoreManager> ();
 			this.livesMan = this.GetComponent<LivesManager> ();
 			this.killPlayer = this.Player.GetComponent<KillPlayer> ();
+			this.DeathAudio = this.GetComponent<AudioSource> ();
 
 			yield return new WaitForSeconds (2);
 			this.deadText.gameObject.SetActive (false);
 			// Shows the build index, e.g. "Level:3" in scene 3.
 			this.LevelText.text = "Level:" + Application.loadedLevel;
-	
-			this.DeathAudio = this.GetComponent<AudioSource> ();
 	
 			AdBuddizBinding.ShowAd ();
 	}
