@@ -18,10 +18,9 @@ public partial class FootSteps : MonoBehaviour
 	
 	public virtual void Update ()
 	{	
-			var onGround = true;
 			// Plays a step only while grounded and moving, and never over one still playing, so
 			// steps don't overlap.
-			if (this.cc.isGrounded == onGround && this.cc.velocity.sqrMagnitude > 0 && this.fsAudio != null && !this.fsAudio.isPlaying) {
+			if (this.cc.isGrounded && this.cc.velocity.sqrMagnitude > 0 && this.fsAudio != null && !this.fsAudio.isPlaying) {
 				this.fsAudio.clip = this.fsClip;
 				// Each step varies: volume 0.8–1, pitch 0.8–1.1.
 				this.fsAudio.volume = Random.Range (0.8f, 1);
