@@ -36,10 +36,10 @@ public partial class PlayerBulletKill : MonoBehaviour
 			Destroy (other.gameObject);
 		}
 		 // Runs after any trigger, not only after bullet hits.
-		 this.doSomeThing ();
+		 this.CheckDeath ();
 	}
 		
-         public virtual void doSomeThing ()
+         public virtual void CheckDeath ()
     {
 		// Exactly zero triggers death once; the collider disabled in Die stops further hits.
 		if (EnemyHealth == 0) {
