@@ -13,7 +13,7 @@ public Color clearColor = new Color (1, 0, 0, 0) ;
 public Slider HealthSlider ;
 public Text deadText ;
 
-private AudioSource bulletHit;
+private AudioSource bulletHitAudio;
 public AudioClip BulletHit;
 
 /// <summary>
@@ -27,7 +27,7 @@ public static int currentHealth;
       public virtual void Awake ()
     {
 		
-		bulletHit = (AudioSource)this.GetComponent (typeof(AudioSource));
+		bulletHitAudio = (AudioSource)this.GetComponent (typeof(AudioSource));
 		
 		currentHealth = PlayerHealth;
 	}
@@ -43,8 +43,8 @@ public static int currentHealth;
 			damageImage.color = flashColour;
 			yield return new WaitForSeconds(0.2f);
 			damageImage.color = clearColor;	
-			bulletHit.clip = BulletHit;
-			bulletHit.Play();
+			bulletHitAudio.clip = BulletHit;
+			bulletHitAudio.Play();
 
 			HealthSlider.value = currentHealth ;
 			}
